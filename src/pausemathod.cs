@@ -50,7 +50,7 @@ public class pausemathod : MonoBehaviour
 
     public void Play()
     {
-        SceneManager.LoadScene(1);
+        restart();
 
     }
 
