@@ -46,7 +46,7 @@ public static class Program
         }
     }
 
-    // A button press: calls the public method of that name on the scene's script that has it.
+    // A button press: the public method of that name on the scene's script that has it.
     static bool Click(string method)
     {
         var flags = BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly;
@@ -64,7 +64,7 @@ public static class Program
         }
         ui.scoretext = Add().AddComponent<Text>();
         ui.scoretext.text = "Score :0";
-        // The game-over buttons, restart and menu, hidden until a crash.
+        // The game-over buttons, hidden until a crash.
         ui.btns = new[] { Add().AddComponent<Button>(), Add().AddComponent<Button>() };
         Array.ForEach(ui.btns, b => b.gameObject.SetActive(false));
         var car = Add(-3, 1, 2).AddComponent<carmoving>();
@@ -75,7 +75,7 @@ public static class Program
         car.carspeed = 5;
         // The spawner's maxpos keeps its default of 4, the same road.
         car.maxXpostion = car.maxYpostion = 4;
-        // Four enemy prefabs, out of the scene; the art that tells them apart is not here.
+        // Four enemy prefabs, out of the scene; their art is not here.
         var enemy = Add(0, 1, 2);
         Engine.objects.Remove(enemy);
         enemy.tag = "1";

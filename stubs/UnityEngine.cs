@@ -81,7 +81,7 @@ namespace UnityEngine
 
     public struct Quaternion { }
     public class Rigidbody2D : Component { public Vector2 velocity; }
-    // Not named by src/, as scenes set colliders: a box of this size centred on the transform.
+    // Scenes set colliders, so src/ does not name it: a box centred on the transform.
     public class BoxCollider2D : Component { public Vector2 size; }
     public class Collision2D { public GameObject gameObject; }
     public class Renderer : Component { public Material material = new(); }
@@ -160,10 +160,9 @@ namespace UnityEngine
                 Begin(s);
                 Call(s, "Update");
             }
-            // The margin keeps float time from missing a due call by a rounding step.
             foreach (var r in repeats.ToList())
             {
-                for (; r.due <= Time.time + 0.001f; r.due += r.rate)
+                for (; r.due <= Time.time; r.due += r.rate)
                 {
                     Call(r.script, r.method);
                 }

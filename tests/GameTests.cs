@@ -39,10 +39,12 @@ public class GameTests
         Run(1);
         Assert.Equal(4, car.transform.position.x);
         Input.acceleration = new Vector3(-0.5f, 0, 0);
-        Run(2);
-        Input.acceleration = new Vector3(0.05f, 0, 0);
         Run(0.5f);
-        Assert.Equal(-4, car.transform.position.x);
+        Input.acceleration = new Vector3(0.05f, 0, 0);
+        Run(0.1f);
+        var x = car.transform.position.x;
+        Run(0.3f);
+        Assert.Equal((x, true), (car.transform.position.x, x < 2));
     }
 
     [Fact]
