@@ -46,7 +46,7 @@ public static class Program
         }
     }
 
-    // A button press: the public method of that name on the scene's script that has it.
+    // A button press: that public method on the scene's script that has it.
     static bool Click(string method)
     {
         var flags = BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly;
@@ -73,7 +73,7 @@ public static class Program
         car.manager.carsound = car.manager.gameObject.AddComponent<AudioSource>();
         car.ui = ui;
         car.carspeed = 5;
-        // The spawner's maxpos keeps its default of 4, the same road.
+        // As wide as the spawner's maxpos, 4.
         car.maxXpostion = car.maxYpostion = 4;
         // Four enemy prefabs, out of the scene; their art is not here.
         var enemy = Add(0, 1, 2);

@@ -127,7 +127,7 @@ public class carmoving : MonoBehaviour
 
     /// <summary>
     /// Runs after TouchMove each frame, so tilt overrides touch; a reading within ±0.1 zeroes
-    /// velocity and cancels a fresh tap.
+    /// velocity unless a finger is down.
     /// </summary>
     void accelarometermove()
     {
@@ -143,7 +143,7 @@ public class carmoving : MonoBehaviour
         {
             MoveRight();
         }
-        else
+        else if (Input.touchCount == 0)
         {
             SetValocityZero();
         }

@@ -85,6 +85,7 @@ public class pausemathod : MonoBehaviour
 
     public void menu()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene(0);
     }
 }

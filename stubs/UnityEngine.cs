@@ -81,7 +81,7 @@ namespace UnityEngine
 
     public struct Quaternion { }
     public class Rigidbody2D : Component { public Vector2 velocity; }
-    // Scenes set colliders, so src/ does not name it: a box centred on the transform.
+    // Set by the scenes, not src/: a box centred on the transform.
     public class BoxCollider2D : Component { public Vector2 size; }
     public class Collision2D { public GameObject gameObject; }
     public class Renderer : Component { public Material material = new(); }

@@ -45,6 +45,10 @@ public class GameTests
         var x = car.transform.position.x;
         Run(0.3f);
         Assert.Equal((x, true), (car.transform.position.x, x < 2));
+        Input.touches.Add(default);
+        Run(0.04f);
+        Input.touches.Clear();
+        Assert.True(car.transform.position.x < x);
     }
 
     [Fact]
@@ -102,7 +106,7 @@ public class GameTests
         Assert.Equal((6f, 1f, 1f), (enemy1.speed, car_enemies.delaytimer, Time.timeScale));
         Crash();
         ui.menu();
-        Assert.Equal(0, Engine.scene);
+        Assert.Equal((0, 1f), (Engine.scene, Time.timeScale));
         ui.Play();
         Run(1.1f);
         Assert.Equal(("Score :1", 6.5f, true), (ui.scoretext.text, enemy1.speed, car.gameObject.activeSelf));
