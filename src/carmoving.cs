@@ -104,7 +104,6 @@ public class carmoving : MonoBehaviour
             // Integer division happens before the float conversion, so an odd width of 1081 gives
             // 540.
             float middle = Screen.width / 2;
-            float middles = Screen.height / 2;
             // Only the first frame of a touch sets velocity; holding a finger keeps that velocity
             // until release.
             if (touch.position.x < middle && touch.phase == TouchPhase.Began)
@@ -131,9 +130,7 @@ public class carmoving : MonoBehaviour
     /// </summary>
     void accelarometermove()
     {
-        float x, y;
-        x = Input.acceleration.x;
-        y = Input.acceleration.y;
+        float x = Input.acceleration.x;
 
         if (x < -0.1f)
         {

@@ -95,7 +95,7 @@ namespace UnityEngine
     }
 
     public static class Time { public static float deltaTime, time, timeScale = 1; }
-    public static class Screen { public static int width = 1080, height = 1920; }
+    public static class Screen { public static int width = 1080; }
     public struct Touch { public Vector2 position; public TouchPhase phase; }
     public enum TouchPhase { Began }
 
