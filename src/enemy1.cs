@@ -16,7 +16,7 @@ public class enemy1 : MonoBehaviour
     void Update()
     {
         Debug.Log(speed);
-        transform.Translate(new Vector3(0,-1,0) * speed * Time.deltaTime);
+        transform.Translate(Vector3.down * speed * Time.deltaTime);
         
     }
 }

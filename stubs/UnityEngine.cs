@@ -74,6 +74,7 @@ namespace UnityEngine
 
     public struct Vector3
     {
+        public static readonly Vector3 down = new(0, -1, 0);
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
         public static Vector3 operator *(Vector3 v, float f) => new Vector3(v.x * f, v.y * f, v.z * f);
