@@ -15,13 +15,13 @@ public static class Program
         while (!Application.quit)
         {
             Console.WriteLine(Show());
-            var w = Console.ReadLine()?.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            if (w == null)
+            var words = Console.ReadLine()?.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (words == null)
             {
                 return;
             }
-            float.TryParse(w.LastOrDefault(), NumberStyles.Float, CultureInfo.InvariantCulture, out var x);
-            switch (w.Length == 2 ? w[0] : "")
+            float.TryParse(words.LastOrDefault(), NumberStyles.Float, CultureInfo.InvariantCulture, out var x);
+            switch (words.Length == 2 ? words[0] : "")
             {
                 case "tilt":
                     Input.acceleration = new Vector3(x, 0, 0);
@@ -37,7 +37,7 @@ public static class Program
                         Engine.Frame(0.02f);
                     }
                     break;
-                case "click" when Click(w[1]):
+                case "click" when Click(words[1]):
                     break;
                 default:
                     Console.WriteLine("commands: tilt X | touch X | click METHOD | run SECONDS");

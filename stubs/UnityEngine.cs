@@ -112,7 +112,7 @@ namespace UnityEngine
     public static class Random
     {
         static readonly System.Random random = new System.Random();
-        public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
+        public static float Range(float min, float max) => min + random.NextSingle() * (max - min);
         public static int Range(int min, int max) => random.Next(min, max);
     }
 

@@ -69,7 +69,7 @@ public class GameTests
     {
         car.gameObject.SetActive(false);
         Run(6.1f);
-        Assert.Equal((7f, 0.9f), (enemy1.speed, (float)System.Math.Round(car_enemies.delaytimer, 3)));
+        Assert.Equal((7f, 0.9f), (enemy1.speed, System.MathF.Round(car_enemies.delaytimer, 3)));
         Run(80);
         Assert.InRange(car_enemies.delaytimer, 0.35f, 0.41f);
         Assert.True(Engine.Find<Renderer>().material.mainTextureOffset.y > 40);
